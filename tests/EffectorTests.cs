@@ -82,5 +82,49 @@ namespace PeldeLio.AREffect.Theme.Unity.Tests
 			scene.Frame ();
 			Assert.False (Util.IsResetted ());
 		}
+
+		[Fact]
+		public void LocaterPutsEachPartAtTheMeanOfItsRegion ()
+		{
+			Scene scene = new Scene ();
+			GameObject effect = scene.Add ("Effect");
+			effect.AddComponent<CustomAREffectEffector> ();
+			Locater locater = scene.Add ("Locater", effect).AddComponent<Locater> ();
+			locater.LBrow = scene.Add ("Left brow", locater.gameObject);
+			locater.RBrow = scene.Add ("Right brow", locater.gameObject);
+			locater.AllEye = scene.Add ("Eyes", locater.gameObject);
+			locater.Nose = scene.Add ("Nose", locater.gameObject);
+			locater.Mouth = scene.Add ("Mouth", locater.gameObject);
+			scene.Run ();
+			AREffectClient.Face face = Scene.Face (0f, 0f, 4f, 4f);
+			face.LeftEyebrowRegion = Region (1f, 2f, 3f, 4f);
+			face.RightEyebrowRegion = Region (5f, 6f);
+			face.LeftEyeRegion = Region (0f, 0f, 2f, 2f);
+			face.RightEyeRegion = Region (8f, 8f);
+			face.NoseRegion = Region (1f, 1f, 3f, 5f);
+			face.MouthRegion = Region ();
+			scene.Platform.Faces = new[] { face };
+			scene.Frame ();
+			Scene.Near (2f * Aspect, 3f, 2.5f, locater.LBrow.transform.position);
+			Scene.Near (5f * Aspect, 6f, 2.5f, locater.RBrow.transform.position);
+			Scene.Near (10f / 3f * Aspect, 10f / 3f, 2.5f, locater.AllEye.transform.position);
+			Scene.Near (2f * Aspect, 3f, 2.5f, locater.Nose.transform.position);
+			Scene.Near (0f, 0f, 2.5f, locater.Mouth.transform.position);
+
+			scene.Platform.SwitchCamera (1);
+			scene.Frame ();
+			Scene.Near (5f * Aspect, 6f, 2.5f, locater.LBrow.transform.position);
+			Scene.Near (2f * Aspect, 3f, 2.5f, locater.RBrow.transform.position);
+		}
+
+		// Points given as x, y pairs.
+		private static AREffectClient.Face.RegionPoint[] Region (params float[] xy)
+		{
+			AREffectClient.Face.RegionPoint[] points = new AREffectClient.Face.RegionPoint[xy.Length / 2];
+			for (int i = 0; i < points.Length; i++) {
+				points [i] = new AREffectClient.Face.RegionPoint { Position = new Vector2 (xy [2 * i], xy [2 * i + 1]) };
+			}
+			return points;
+		}
 	}
 }

@@ -126,6 +126,7 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 			}
 
 			average.x = average.x * aspect;
+			targetObject.transform.position = new Vector3 (average.x, average.y, targetFace.Size.y != 0f ? 10f / targetFace.Size.y : 0f);
 		}
 	
 		// Calculate total
