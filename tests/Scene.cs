@@ -58,11 +58,18 @@ namespace PeldeLio.AREffect.Theme.Unity.Tests
 			return new AREffectClient.Face { Position = new Vector2 (x, y), Size = new Vector2 (width, height) };
 		}
 
-		public static void Near (float x, float y, float z, Vector3 actual)
+		// With turns, 359.9999 is near 0.
+		public static void Near (float x, float y, float z, Vector3 actual, float turn = 0f)
 		{
-			Assert.Equal (x, actual.x, 3);
-			Assert.Equal (y, actual.y, 3);
-			Assert.Equal (z, actual.z, 3);
+			Assert.InRange (Distance (x, actual.x, turn), 0f, 0.001f);
+			Assert.InRange (Distance (y, actual.y, turn), 0f, 0.001f);
+			Assert.InRange (Distance (z, actual.z, turn), 0f, 0.001f);
+		}
+
+		private static float Distance (float expected, float actual, float turn)
+		{
+			float distance = System.Math.Abs (expected - actual);
+			return turn > 0f ? System.Math.Min (distance % turn, turn - distance % turn) : distance;
 		}
 	}
 }

@@ -90,7 +90,8 @@ namespace UnityEngine
 				float m02 = 2f * (qx * qz + qy * qw), m12 = 2f * (qy * qz - qx * qw), m22 = 1f - 2f * (qx * qx + qy * qy);
 				float m10 = 2f * (qx * qy + qz * qw), m11 = 1f - 2f * (qx * qx + qz * qz);
 				float m00 = 1f - 2f * (qy * qy + qz * qz), m20 = 2f * (qx * qz - qy * qw);
-				float x = (float)Math.Asin (Math.Clamp (-m12, -1f, 1f));
+				// asin (-m12), worked out as an atan2 that keeps its precision near +-90.
+				float x = Mathf.Atan2 (-m12, (float)Math.Sqrt (m02 * m02 + m22 * m22));
 				if (Math.Abs (m12) > 0.9999f) {
 					return Degrees (x, Mathf.Atan2 (-m20, m00), 0f);
 				}
