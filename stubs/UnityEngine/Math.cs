@@ -107,7 +107,8 @@ namespace UnityEngine
 		private static float Turn (float radians)
 		{
 			float degrees = (radians * Mathf.Rad2Deg) % 360f;
-			return degrees < 0f ? degrees + 360f : degrees;
+			// Adding 0 turns -0 into 0.
+			return degrees < 0f ? degrees + 360f : degrees + 0f;
 		}
 	}
 
