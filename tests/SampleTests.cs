@@ -17,6 +17,19 @@ namespace PeldeLio.AREffect.Theme.Unity.Tests
 			return maker;
 		}
 
+		// Three frames with a face and the phone tilted to the right: the snow starts, turns, and stays.
+		private static Transform TiltedSnowOnAFace (Scene scene, int cameraId)
+		{
+			Transform maker = MakeSnowScene (scene).transform;
+			scene.Platform.SwitchCamera (cameraId);
+			scene.Platform.Faces = new[] { Scene.Face (0f, 0f, 1f, 1f) };
+			Input.acceleration = new Vector3 (1f, 0f, 0f);
+			scene.Frame ();
+			scene.Frame ();
+			scene.Frame ();
+			return maker;
+		}
+
 		[Fact]
 		public void SnowFallsWhileAFaceOrTheTargetIsSeen ()
 		{
@@ -40,13 +53,7 @@ namespace PeldeLio.AREffect.Theme.Unity.Tests
 		public void SnowTurnsWithTheTiltAtMostEvery80Milliseconds ()
 		{
 			Scene scene = new Scene ();
-			Transform maker = MakeSnowScene (scene).transform;
-			scene.Platform.SwitchCamera (1);
-			scene.Platform.Faces = new[] { Scene.Face (0f, 0f, 1f, 1f) };
-			Input.acceleration = new Vector3 (1f, 0f, 0f);
-			scene.Frame ();
-			scene.Frame ();
-			scene.Frame ();
+			Transform maker = TiltedSnowOnAFace (scene, 1);
 			Scene.Near (0f, 180f, 270f, maker.rotation.eulerAngles, 360f);
 
 			Input.acceleration = new Vector3 (-1f, -1f, 0f);
@@ -60,12 +67,7 @@ namespace PeldeLio.AREffect.Theme.Unity.Tests
 		public void SnowTakesTheFacePoseOnCamera0WithoutTheTarget ()
 		{
 			Scene scene = new Scene ();
-			Transform maker = MakeSnowScene (scene).transform;
-			scene.Platform.Faces = new[] { Scene.Face (0f, 0f, 1f, 1f) };
-			Input.acceleration = new Vector3 (1f, 0f, 0f);
-			scene.Frame ();
-			scene.Frame ();
-			scene.Frame ();
+			Transform maker = TiltedSnowOnAFace (scene, 0);
 			Scene.Near (270f, 90f, 0f, maker.rotation.eulerAngles, 360f);
 
 			scene.Platform.TargetRecognized = true;
