@@ -19,7 +19,7 @@ namespace PeldeLio.AREffect.Theme.Unity
 		/// <summary>
 		/// Gets the last recognition result. Never null.
 		/// </summary>
-		public Result RecognitionResult { get; private set; } = new Result ();
+		public Result RecognitionResult { get; } = new Result ();
 
 		/// <summary>
 		/// Gets the last AREffect status that the platform reported.
