@@ -92,16 +92,17 @@ namespace PeldeLio.AREffect.Theme.Unity.Tests
 				Assert.Equal ((mode + 1) % 4, SceneController.NowMode);
 			}
 
-			// A quicker tap, another message, a tap while reset, or a fixed mode: no change.
+			// A quicker tap, another message, or a tap while reset: no change. A fixed mode is taken.
 			int kept = SceneController.NowMode;
 			Tap (scene, button, "TouchHit", 1);
 			Tap (scene, button, "Other", 5);
 			scene.Platform.ReportEvent (AREffectClient.AREffectEvent.Type.RESET);
 			Tap (scene, button, "TouchHit", 5);
+			Assert.Equal (kept, SceneController.NowMode);
 			scene.Platform.ReportEvent (AREffectClient.AREffectEvent.Type.START);
 			controller.FixMode = (kept + 2) % 4;
 			Tap (scene, button, "TouchHit", 5);
-			Assert.Equal (kept, SceneController.NowMode);
+			Assert.Equal ((kept + 2) % 4, SceneController.NowMode);
 		}
 
 		private static void Tap (Scene scene, GameObject tapped, string message, int framesBefore)

@@ -66,9 +66,9 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 						mMode = mMode - MAX_MODE;
 					}
 				}
-				NowMode = mMode;
 				isApplicationStartFirst = false;
 			}
+			NowMode = mMode;
 		}
 	}
 }
