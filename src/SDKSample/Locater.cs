@@ -39,7 +39,7 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 				aspect = (float)Screen.width / (float)Screen.height;
 
 				// In case External camera
-				bool isInternalCamera = Camera.main.GetComponent<AREffectClient> ().CameraId == 0;
+				bool isExternalCamera = Camera.main.GetComponent<AREffectClient> ().CameraId == 0;
 
 				// Whole Parts
 				if (AllBrow != null) {
@@ -50,14 +50,14 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 					if (LBrow != null) {
 						// When CameraId is not 0, the left and right regions are swapped for each
 						// side's object.
-						if(isInternalCamera){
+						if(isExternalCamera){
 							setMakeObjectPosition (targetFace.LeftEyebrowRegion, LBrow, targetFace);
 						}else{
 							setMakeObjectPosition (targetFace.RightEyebrowRegion, LBrow, targetFace);
 						}
 					}
 					if (RBrow != null) {
-						if(isInternalCamera){
+						if(isExternalCamera){
 							setMakeObjectPosition (targetFace.RightEyebrowRegion, RBrow, targetFace);
 						}else{
 							setMakeObjectPosition (targetFace.LeftEyebrowRegion, RBrow, targetFace);
@@ -70,14 +70,14 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 					setMakeObjectPosition (targetFace.LeftEyeRegion, targetFace.RightEyeRegion, AllEye, targetFace);
 				} else {
 					if (LEye != null) {
-						if(isInternalCamera){
+						if(isExternalCamera){
 							setMakeObjectPosition (targetFace.LeftEyeRegion, LEye, targetFace);
 						}else{
 							setMakeObjectPosition (targetFace.RightEyeRegion, LEye, targetFace);
 						}
 					}
 					if (REye != null) {
-						if(isInternalCamera){
+						if(isExternalCamera){
 							setMakeObjectPosition (targetFace.RightEyeRegion, REye, targetFace);
 						}else{
 							setMakeObjectPosition (targetFace.LeftEyeRegion, REye, targetFace);
