@@ -75,9 +75,8 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 					//calculate the new angle, set new rotation around relative z axis (snow needs to use baseAngle as its 0 degree reference angle, therefore the adaption)
 					//the angle between the ideal view (holding device vertically) and the current gravity vector
 					baseAngle = transform.rotation.eulerAngles.z;
-					// 57.29578 is degrees per radian, so Atan2 of (1, 0) gives 90. RotateAround
-					// adds this angle to the current rotation rather than setting it.
-					float newRotationAngle = baseAngle - (180+57.29578f*Mathf.Atan2(accelX, accelY));
+					// RotateAround adds this angle to the current rotation rather than setting it.
+					float newRotationAngle = baseAngle - (180+Mathf.Rad2Deg*Mathf.Atan2(accelX, accelY));
 					transform.RotateAround(Vector3.zero, Vector3.forward, newRotationAngle);
 					
 
@@ -94,7 +93,7 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 					baseAngle = transform.rotation.eulerAngles.y;
 					// Here the tilt term is subtracted and the turn is about the y axis, matching
 					// the -90 x pose set for this case.
-					float newRotationAngle = baseAngle - (180-57.29578f*Mathf.Atan2(accelX, accelY));
+					float newRotationAngle = baseAngle - (180-Mathf.Rad2Deg*Mathf.Atan2(accelX, accelY));
 					transform.RotateAround(Vector3.zero, Vector3.down, newRotationAngle);
 				
 
