@@ -55,7 +55,7 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 					);
 					// Only roll is applied, since the two zero-angle terms are identity.
 					transform.rotation =
-					Quaternion.AngleAxis (targetFace.Roll * Mathf.Rad2Deg, new Vector3 (0f, 0f, 1f)) *
+					Quaternion.AngleAxis (targetFace.Roll * Mathf.Rad2Deg, Vector3.forward) *
 					Quaternion.AngleAxis (0f, Vector3.right) *
 					Quaternion.AngleAxis (0f, Vector3.up);
 					// The scale factor is speed * 0.125: speed 0.05 with Size.x 100 and xScale 1
