@@ -12,11 +12,11 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 		public AREffectClient client;
 		private GameObject snow;
 		private AudioSource audioSrc;
-		private float timer = new float();
-		private float baseAngle = new float ();
-		private float targetAngle = new float ();
+		private float timer;
+		private float baseAngle;
+		private float targetAngle;
 
-		private float startTime = new float ();
+		private float startTime;
 		private bool isRotationInFaceModeSet;
 	
 		// Use this for initialization
