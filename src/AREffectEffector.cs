@@ -23,7 +23,7 @@ namespace PeldeLio.AREffect.Theme.Unity
 
 		void Update ()
 		{
-			float xScale = (float)Screen.width / (float)Screen.height;
+			float xScale = (float)Screen.width / Screen.height;
 			if (Client.RecognitionResult.IsRecognized) {
 				OnUpdateAR (xScale, 1f);
 			} else {

@@ -36,7 +36,7 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 			if (targetFace != null) {
 
 				// Screen aspect ratio
-				aspect = (float)Screen.width / (float)Screen.height;
+				aspect = (float)Screen.width / Screen.height;
 
 				// In case External camera
 				bool isExternalCamera = Camera.main.GetComponent<AREffectClient> ().CameraId == 0;
@@ -101,7 +101,7 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 			Vector2 average = Vector2.zero;
 			// An empty region leaves the object at x 0 and y 0.
 			if (regionPoint.Length > 0) {
-				average = total / (float)regionPoint.Length;
+				average = total / regionPoint.Length;
 			}
 
 			// Scales x by width over height, so 1080x1920 gives 0.5625.
@@ -122,7 +122,7 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 			if (regionPoint1.Length > 0 || regionPoint2.Length > 0) {
 				// Weighted by point count: with 3 and 5 points, the summed positions are divided
 				// by 8 rather than averaging the two means.
-				average = (total + total2) / (float)(regionPoint1.Length + regionPoint2.Length);
+				average = (total + total2) / (regionPoint1.Length + regionPoint2.Length);
 			}
 
 			average.x = average.x * aspect;
