@@ -53,11 +53,11 @@ namespace PeldeLio.AREffect.Theme.Unity.SDKSample
 
 			// Read from the child each frame so that changes made elsewhere are picked up.
 			IsSnowing = snow.activeInHierarchy;
-			float endTime = Time.time - startTime;
+			float elapsedTime = Time.time - startTime;
 
 			//if it is already snowing: timer keeps the information how long the snow is falling and when to update the rotation
 			//updating the rotation every frame is too much, only every 0.08 sec is needed
-			if (shouldBeSnowing && IsSnowing && endTime > 0.08) {
+			if (shouldBeSnowing && IsSnowing && elapsedTime > 0.08) {
 			
 				//Internal : Front/External : Rear
 				bool isExternalCamera = Camera.main.GetComponent<AREffectClient> ().CameraId == 0;
